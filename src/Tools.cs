@@ -67,6 +67,7 @@ namespace BLCinematicTools
             clonePanel.CreateFloatElement("Capture Delay", Color.white, avatarCloneWait, 1f, 0f, 999f, (value) => avatarCloneWait = value + 0.01f);
             clonePanel.CreateFunctionElement("Dupe Avatar", Color.white, () =>
             {
+                avatarCloneWaitTimer = avatarCloneWait;
                 bCloneTimerRunning = true;
             }
         );
@@ -74,8 +75,6 @@ namespace BLCinematicTools
         public override void OnUpdate()
         {
             base.OnUpdate();
-            // The countdown starts from the value set on the last reset, so a new delay only
-            // applies from the following clone.
             if (bCloneTimerRunning)
             {
                 if (avatarCloneWaitTimer > 0f)
