@@ -6,6 +6,8 @@ using SLZ.VRMK;
 using UnityEngine;
 using UnityEngine.Rendering.Universal;
 
+[assembly: MelonInfo(typeof(BLCinematicTools.Tools), "BLCinematicTools", "1.0.0", null)]
+
 namespace BLCinematicTools
 {
     public class Tools : MelonMod
