@@ -1,4 +1,4 @@
-// The host's part: the game's scene, the loader, the menu and the frames.
+// The host's part: the game's scene, loader, menu and frames.
 using System.Reflection;
 using BoneLib;
 using BoneLib.BoneMenu.Elements;

@@ -59,6 +59,7 @@ public record Component
     public GameObject gameObject;
     public string name => gameObject.name;
     public Transform transform => gameObject.transform;
+    public sealed override string ToString() => name;
 }
 
 public record Transform : Component
