@@ -62,7 +62,7 @@ public static class Host
         }
         else if (command.Split(' ') is ["move", var x, var y, var z])
         {
-            Player.playerHead.position = GameObject.Find("[ArtOutputRig (Marrow1)]").transform.position = new(float.Parse(x), float.Parse(y), float.Parse(z));
+            Player.playerHead.position = new(float.Parse(x), float.Parse(y), float.Parse(z));
         }
         else
         {

@@ -47,7 +47,7 @@ namespace BLCinematicTools
                     // what reaches the screen.
                     cam.depth = 100f;
                     cam.depthTextureMode = DepthTextureMode.Depth;
-                    cam.depthTextureMode = DepthTextureMode.MotionVectors;
+                    cam.depthTextureMode |= DepthTextureMode.MotionVectors;
                     cam.fieldOfView = cineCamFoV;
                     cam.farClipPlane = 10000f;
                     cam.nearClipPlane = 0.01f;

@@ -9,7 +9,8 @@ public enum Color { white }
 
 public enum StereoTargetEyeMask { None, Both }
 
-public enum DepthTextureMode { Depth, MotionVectors }
+[Flags]
+public enum DepthTextureMode { Depth = 1, MotionVectors }
 
 public static class Time
 {

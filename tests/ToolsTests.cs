@@ -21,9 +21,10 @@ public class ToolsTests
     {
         Host.Run("Spawn Camera", "move 1 2 3", "Spawn Camera");
         Camera cam = LiveCamera();
-        Assert.Equal((new Vector3(1, 2, 3), new Quaternion(0, 0.6f, 0, 0.8f), 90f, 100f, 0.01f, 10000f, StereoTargetEyeMask.None, false),
+        Assert.Equal((new Vector3(1, 2, 3), new Quaternion(0, 0.6f, 0, 0.8f), 90f, 100f, 0.01f, 10000f, StereoTargetEyeMask.None, false,
+            DepthTextureMode.Depth | DepthTextureMode.MotionVectors),
             (cam.transform.position, cam.transform.rotation, cam.fieldOfView, cam.depth, cam.nearClipPlane, cam.farClipPlane, cam.stereoTargetEye,
-            cam.gameObject.GetComponent<UniversalAdditionalCameraData>().allowXRRendering));
+            cam.gameObject.GetComponent<UniversalAdditionalCameraData>().allowXRRendering, cam.depthTextureMode));
     }
 
     [Fact]
@@ -40,7 +41,6 @@ public class ToolsTests
     {
         Host.Run("Spawn Camera", "Destroy Camera");
         Assert.Null(GameObject.Find("CineTools_Camera"));
-        Host.Run("Destroy Camera");
     }
 
     [Fact]
