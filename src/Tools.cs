@@ -27,15 +27,15 @@ namespace BLCinematicTools
                 {
                     GameObject.Destroy(temp);
                 }
-                var player = Player.playerHead.transform;
+                var head = Player.playerHead.transform;
                 var cameraObject = new GameObject("CineTools_Camera");
                 if (cameraObject != null)
                 {
                     // The object stays inactive while the Camera and URP data are added and set
                     // up, then is activated once fully configured.
                     cameraObject.SetActive(false);
-                    cameraObject.transform.position = player.transform.position;
-                    cameraObject.transform.rotation = player.transform.rotation;
+                    cameraObject.transform.position = head.position;
+                    cameraObject.transform.rotation = head.rotation;
                     Camera cam = cameraObject.AddComponent<Camera>();
                     cineCamera = cam;
                     UniversalAdditionalCameraData additionalCameraData = cameraObject.AddComponent<UniversalAdditionalCameraData>();
