@@ -22,10 +22,10 @@ namespace BLCinematicTools
             cameraPanel.CreateFloatElement("Field of View", Color.white, cineCamFoV, 1f, 0f, 180f, (value) => UpdateCamera(value));
             cameraPanel.CreateFunctionElement("Spawn Camera", Color.white, () =>
             {
-                var temp = GameObject.Find("CineTools_Camera");
-                if (temp)
+                var oldCamera = GameObject.Find("CineTools_Camera");
+                if (oldCamera)
                 {
-                    GameObject.Destroy(temp);
+                    GameObject.Destroy(oldCamera);
                 }
                 var head = Player.playerHead.transform;
                 var cameraObject = new GameObject("CineTools_Camera");
