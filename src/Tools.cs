@@ -57,10 +57,10 @@ namespace BLCinematicTools
         );
             cameraPanel.CreateFunctionElement("Destroy Camera", Color.white, () =>
             {
-                var cineCamera = GameObject.Find("CineTools_Camera");
-                if (cineCamera)
+                var cameraObject = GameObject.Find("CineTools_Camera");
+                if (cameraObject)
                 {
-                    GameObject.Destroy(cineCamera);
+                    GameObject.Destroy(cameraObject);
                 }
             }
         );
@@ -120,15 +120,15 @@ namespace BLCinematicTools
             Melon<Tools>.Logger.Msg("Found: " + tempObject + " avatar and instantiated!");
             pArt.DisableHair();
         }
-        public void UpdateCamera(float Fov)
+        public void UpdateCamera(float fov)
         {
-            cineCamFoV = Fov;
-            var cineCamera = GameObject.Find("CineTools_Camera");
-            if (cineCamera)
+            cineCamFoV = fov;
+            var cameraObject = GameObject.Find("CineTools_Camera");
+            if (cameraObject)
             {
                 // Goes through the cached field, not the local found by name, so both must point
                 // to the same camera.
-                this.cineCamera.fieldOfView = cineCamFoV;
+                cineCamera.fieldOfView = cineCamFoV;
             }
         }
     }
