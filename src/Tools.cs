@@ -113,11 +113,11 @@ namespace BLCinematicTools
             // back off.
             pArt.EnableHair();
             SLZ.VRMK.Avatar currentAvatar = Player.GetCurrentAvatar();
-            GameObject tempObject = GameObject.Find(currentAvatar.name);
-            GameObject instantiatedAvatar = GameObject.Instantiate(tempObject);
+            GameObject avatarObject = GameObject.Find(currentAvatar.name);
+            GameObject instantiatedAvatar = GameObject.Instantiate(avatarObject);
             instantiatedAvatar.transform.position = rig.position;
             instantiatedAvatar.transform.rotation = rig.rotation;
-            Melon<Tools>.Logger.Msg("Found: " + tempObject + " avatar and instantiated!");
+            Melon<Tools>.Logger.Msg("Found: " + avatarObject + " avatar and instantiated!");
             pArt.DisableHair();
         }
         public void UpdateCamera(float fov)
